@@ -197,6 +197,7 @@ public class LocalData : SingletonClass
         }
 
         //儲存預設資料
+        m_SkinData_List[_Type] = _Data;
         Save_m_SkinData(_Type);
     }
 

@@ -40,7 +40,7 @@ public class SceneControl : MonoBehaviour
     }
     public void SceneChangeToMain()
     {
-        SceneFade_Effect.FadeOut();
+        SceneFade_Effect.FadeOut("Main");
       
         Bgm.SetBGM("主選單音樂");
 
@@ -49,7 +49,7 @@ public class SceneControl : MonoBehaviour
     //切換場景
     public void SceneChange(string _SceneName)
     {
-        SceneFade_Effect.FadeOut();
+        SceneFade_Effect.FadeOut(_SceneName);
 
         //切歌
         if (_SceneName == "Play")

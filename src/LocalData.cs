@@ -118,8 +118,7 @@ public class LocalData : SingletonClass
         {
             if (Over_SkinData_List[i].Over_Library.Count > 0)
             {
-                int _Type = i;
-                Type_List.Add(_Type);
+                Type_List.Add(i);
             }
         }
 
@@ -246,8 +245,7 @@ public class LocalData : SingletonClass
         AddSkin(_Type, _Index);
 
 
-        string _Over_Skin = _Type + "_" + _Index;
-        return _Over_Skin;
+        return _Type + "_" + _Index;
     }
     //新增外觀
     public void AddSkin(int _Type, int Index)

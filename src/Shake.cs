@@ -41,7 +41,7 @@ public class Shake : MonoBehaviour
           
 
             //抖動開關
-            Target.transform.localPosition = new Vector3(Random.Range(-shake, shake) - shake, base.transform.localPosition.y, base.transform.localPosition.z);
+            Target.transform.localPosition = new Vector3(Random.Range(-shake, shake) - shake, transform.localPosition.y, transform.localPosition.z);
         
             shake = shake / 2;
             if (shake < 0.25)

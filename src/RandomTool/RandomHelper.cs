@@ -55,9 +55,7 @@ namespace RandomTool
             for (int i = 0; i < count; i++)
             {
                 //根据键值对中存储的索引取出集合中对应的项，存到新的随机后的集合中  
-                T tempList = list[keyList[i].Key];
-
-                randomList.Add(tempList);
+                randomList.Add(list[keyList[i].Key]);
             }
 
             return randomList;

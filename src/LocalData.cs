@@ -90,14 +90,14 @@ public class LocalData : SingletonClass
         else
         {
             //移除開發者非賣的外觀
-            RemovDonateSkin();
+            RemoveDonateSkin();
             StartCoroutine(SetType_List());
         }
     }
 
 
     //移除開發者非賣的外觀
-    private void RemovDonateSkin()
+    private void RemoveDonateSkin()
     {
 
         Over_SkinData_List[1].Over_Library.Remove(15);

@@ -9,7 +9,7 @@ public class SingletonObject : MonoBehaviour
     //所有存取類的數量
     [HideInInspector]public int All_Index;
     /// <summary>
-    /// 當前讀取到的vidx
+    /// 當前讀取到的索引
     /// </summary>
     [HideInInspector]public int Current_Index;
     //要讀取的存取類列表

@@ -94,10 +94,10 @@ namespace RandomTool
         /// <summary>  
         /// 设置随机数索引值  
         /// </summary>  
-        /// <param name="index"></param>  
-        public void SetIndex(int _Value)
+        /// <param name="_Index"></param>  
+        public void SetIndex(int _Index)
         {
-            Index = _Value;
+            Index = _Index;
         }
 
         
